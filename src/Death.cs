@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Death : EndFade
+{
+	void Awake ()
+	{
+		fadeTime = 10;
+	}
+}
