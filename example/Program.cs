@@ -39,8 +39,9 @@ public static class Program
 	{
 		GameObject player = GameObject.Find ("Player");
 		string argument = command.Length > 1 ? command [1] : "";
+		string[] at = argument.Split (' ');
 		if (command [0] == "wait" && float.TryParse (argument, out float seconds)) {
-			for (float t = 0; t < seconds && Host.levelAsked == null; t += frame)
+			for (int i = 0; i < Math.Round (seconds / frame) && Host.levelAsked == null; i++)
 				Host.Step (frame);
 		} else if (command [0] == "key" && argument != "") {
 			Host.keys.Add (argument);
@@ -48,9 +49,8 @@ public static class Program
 		} else if (command [0] == "click" && argument != "") {
 			Host.click = argument;
 			Host.Step (frame);
-		} else if (command [0] == "move" && argument.Split (' ').Length == 3 && argument.Split (' ').All (n => float.TryParse (n, out _))) {
-			float[] at = argument.Split (' ').Select (float.Parse).ToArray ();
-			player.transform.position = new Vector3 (at [0], at [1], at [2]);
+		} else if (command [0] == "move" && at.Length == 3 && float.TryParse (at [0], out float x) && float.TryParse (at [1], out float y) && float.TryParse (at [2], out float z)) {
+			player.transform.position = new Vector3 (x, y, z);
 		} else if (command [0] == "goto" && GameObject.Find (argument) != null) {
 			player.transform.position = GameObject.Find (argument).transform.position;
 		} else if (command [0] == "press" && (argument == "Retry" || argument == "Quit") && GameObject.Find (argument) != null) {
@@ -84,6 +84,7 @@ public static class Program
 		return string.Join (" | ",
 			"t " + Time.time.ToString ("0.00"),
 			"night " + PlayerPrefs.GetInt ("Nights"),
+			"player " + health.transform.position,
 			"health " + health.health + (health.dead ? " dead" : ""),
 			"candle " + (Candle.candleToggle ? "lit" : "out") + (Candle.candleEnding ? " ending" : ""),
 			"ghost " + (ghost == null ? "none" : ghost.transform.position + " " + Vector3.Distance (ghost.transform.position, GameObject.Find ("Capsule").transform.position).ToString ("0.0") + " away, " + GameObject.Find ("ZombieLOD1").GetComponent<Animation> ().playing),

@@ -4,7 +4,7 @@ public class Candle : MonoBehaviour
 {
 	public static bool candleToggle;
 	public static bool candleEnding;
-	public float burnTime = 300;
+	public float burnTime = 600;
 	public float burnLeft;
 	public GUIStyle candleOn;
 	public GUIStyle candleOff;

@@ -30,7 +30,7 @@ public class GameTests
 
 	static void Run (float seconds)
 	{
-		for (float t = 0; t < seconds - 0.001f; t += 0.05f)
+		for (int i = 0; i < Math.Round (seconds / 0.05f); i++)
 			Host.Step (0.05f);
 	}
 
