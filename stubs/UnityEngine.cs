@@ -37,9 +37,11 @@ namespace UnityEngine
 			if (component is MonoBehaviour) {
 				foreach (FieldInfo field in typeof (T).GetFields (BindingFlags.Instance | BindingFlags.Public)) {
 					Type type = field.FieldType;
-					if (field.GetValue (component) == null && type.IsArray)
+					if (field.GetValue (component) != null)
+						continue;
+					if (type.IsArray)
 						field.SetValue (component, Array.CreateInstance (type.GetElementType (), 0));
-					else if (field.GetValue (component) == null && type.IsGenericType && type.GetGenericTypeDefinition () == typeof (List<>))
+					else if (type.IsGenericType && type.GetGenericTypeDefinition () == typeof (List<>))
 						field.SetValue (component, Activator.CreateInstance (type));
 				}
 			}
@@ -170,7 +172,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1;
 		public bool mute;
 		public bool isPlaying { get; private set; }
@@ -178,7 +179,7 @@ namespace UnityEngine
 		public void Play ()
 		{
 			isPlaying = true;
-			Console.WriteLine ("sound: " + (clip != null ? clip.name : name));
+			Console.WriteLine ("sound: " + name);
 		}
 
 		public void Stop () => isPlaying = false;
