@@ -70,9 +70,9 @@ public class PlayerHealth : MonoBehaviour
 			}
 			foreach (Transform child in GameObject.Find("Game Over").transform)
 			{
-				// The Retry button is hidden only when no ad is ready, so the player cannot pick a
-				// retry that cannot play.
-				if (Advertisement.IsReady()) {
+				// The Retry button is hidden only when no rewarded video is ready, so the player cannot
+				// pick a retry that cannot play.
+				if (Advertisement.IsReady("rewardedVideo")) {
 					child.gameObject.SetActive(true);
 				}
 				else if (child.name == "Retry") {
@@ -128,7 +128,7 @@ public class PlayerHealth : MonoBehaviour
 	{
 		
 		// After a hit that leaves the player alive, further hits are ignored for three seconds.
-		if (timer < 0) {
+		if (timer < 0 && !dead) {
 			health -= damage;
 			theCamera.GetComponent<Shake> ().shake = 0.5f;
 			if (health > 0 && !dead) {

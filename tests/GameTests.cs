@@ -183,6 +183,10 @@ public class GameTests
 		Assert.False (Camera.main.GetComponent<Death> ().enabled);
 		Assert.Equal ("Retry Night 3\n(Watch Video Ad)", GameObject.Find ("Retry").GetComponentInChildren<Text> ().text);
 		Assert.NotNull (GameObject.Find ("Quit"));
+		Health.Attack (100);
+		Run (0.05f);
+		Assert.Equal (1, PlayerPrefs.GetInt ("deaths"));
+		Assert.Equal ("Retry Night 3\n(Watch Video Ad)", GameObject.Find ("Retry").GetComponentInChildren<Text> ().text);
 	}
 
 	[Fact]
