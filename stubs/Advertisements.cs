@@ -20,7 +20,6 @@ namespace UnityEngine.Advertisements
 		public static bool ready = true;
 		public static ShowResult result = ShowResult.Finished;
 
-		public static bool IsReady () => ready;
 		public static bool IsReady (string placementId) => ready;
 
 		public static void Show (string placementId, ShowOptions options) => options.resultCallback (ready ? result : ShowResult.Failed);
